@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class DynamicJoystick : Joystick
+{
+	[SerializeField] private float moveThreshold = 1;
+
+	/// <summary>
+	/// The setter keeps the absolute value, so -2 acts as 2.
+	/// </summary>
+	public float MoveThreshold { get { return moveThreshold; } set { moveThreshold = Mathf.Abs(value); } }
+
+	protected override void Start()
+	{
+		// Reassigning runs the setter, so a negative inspector value turns positive.
+		MoveThreshold = moveThreshold;
+		base.Start();
+		background.gameObject.SetActive(false);
+	}
+
+	public override void OnPointerDown(PointerEventData eventData)
+	{
+		background.anchoredPosition = ScreenPointToAnchoredPosition(eventData.position);
+		background.gameObject.SetActive(true);
+		base.OnPointerDown(eventData);
+	}
+
+	public override void OnPointerUp(PointerEventData eventData)
+	{
+		background.gameObject.SetActive(false);
+		base.OnPointerUp(eventData);
+	}
+
+	protected override void HandleInput(float magnitude, Vector2 normalised, Vector2 radius, Camera cam)
+	{
+		if (magnitude > moveThreshold)
+		{
+			// Drags the background after the finger by the overshoot: threshold 1 and magnitude
+			// 1.5 move it half a radius.
+			Vector2 difference = normalised * (magnitude - moveThreshold) * radius;
+			background.anchoredPosition += difference;
+		}
+		base.HandleInput(magnitude, normalised, radius, cam);
+	}
+}

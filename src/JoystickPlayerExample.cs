@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Joystick vertical drives world forward (z), horizontal drives world right (x).
+/// </summary>
+public class JoystickPlayerExample : MonoBehaviour
+{
+	public float speed;
+	public VariableJoystick variableJoystick;
+	public Rigidbody rb;
+
+	public void FixedUpdate()
+	{
+		Vector3 direction = Vector3.forward * variableJoystick.Vertical + Vector3.right * variableJoystick.Horizontal;
+
+		// VelocityChange ignores mass, so speed alone sets the added velocity.
+		rb.AddForce(direction * speed * Time.fixedDeltaTime, ForceMode.VelocityChange);
+	}
+}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Item : MonoBehaviour
+public class Item : MonoBehaviour, IReusable
 {
     public float weight;
     public int score;
@@ -17,12 +17,12 @@ public class Item : MonoBehaviour
         Chance_UP_Renderer();
     }
 
-    private void OnSpawn()
+    public void OnSpawn()
     {
 
     }
 
-    private void OnUnSpawn()
+    public void OnUnSpawn()
     {
         
         // Keeps the spawner's live count in step; father must carry a SpawnItem.

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +18,11 @@ public class SettingPanel : BasePanel
         GetControl<Slider>("Slider_ClipValue").onValueChanged.AddListener((float value) =>
         {
             SingletonBase<AudioMgr>.GetInstance().ChangeSoundValue(value);
+        });
+        GetControl<Dropdown>("Dropdown_Resolution").AddOptions(new List<string>(Enum.GetNames(typeof(ResolutionType))));
+        GetControl<Dropdown>("Dropdown_Resolution").onValueChanged.AddListener((int value) =>
+        {
+            SetResolution((ResolutionType)value);
         });
     }
     public void SetResolution(ResolutionType type)

@@ -43,7 +43,7 @@ public class SpawnItem : MonoBehaviour
     public void SpawnOneItem(Vector3 pos)
     {
         //要刷出的物体
-        int rnd = UnityEngine.Random.Range(0, 5);
+        int rnd = UnityEngine.Random.Range(0, 6);
         string str = "";
         switch ((ItemType)rnd)
         {

@@ -43,7 +43,7 @@ public static class Program
             case "key": Engine.Key(Enum.Parse<KeyCode>(words[1])); break;
             case "type": Engine.Type(words[1], string.Join(" ", words.Skip(2))); break;
             case "set": Engine.Set(string.Join(" ", words[1..^1]), words[^1]); break;
-            case "wait": for (int i = 1; i < Number(words[1]) * 60; i++) Engine.Frame(); break;
+            case "wait": for (int i = 1; i < Math.Round(Number(words[1]) * 60); i++) Engine.Frame(); break;
             case "show": Engine.Show(); break;
             default: Console.WriteLine("commands: click NAME, touch NAME X Y, drag X Y, lift, key K, type NAME TEXT, set NAME VALUE, wait SECONDS, show, exit"); break;
         }

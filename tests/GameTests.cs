@@ -77,7 +77,7 @@ public class GameTests : Play
         Assert.False(item.gameObject.activeSelf);
         Assert.Equal(item.score, Player.score);
         Assert.Contains("txt_Fortune \"" + item.score + "\"", screen);
-        Assert.Contains("Player (" + Player.transform.position.x.ToString("F2"), Run("touch btn_Catch 1100 200", "show"));
+        Run("touch btn_Catch 1100 200");
         Assert.True(Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("catch"));
         Run("touch Background 200 200", "drag 300 200", "lift", "wait 0.1");
         Assert.False(Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("catch"));

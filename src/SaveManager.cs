@@ -23,7 +23,7 @@ public class SaveManager : SingletonBase<SaveManager>
         {
             // If the file is missing or cannot be opened, the list stays empty instead of
             // throwing.
-            sr = new StreamReader(Application.persistentDataPath+ "byJson.json");
+            sr = new StreamReader(Path.Combine(Application.persistentDataPath, "byJson.json"));
         }
         catch(Exception)
         {
@@ -54,7 +54,7 @@ public class SaveManager : SingletonBase<SaveManager>
         SortData();
 
         //打开写入器
-        StreamWriter sw = new StreamWriter(Application.persistentDataPath + "byJson.json");
+        StreamWriter sw = new StreamWriter(Path.Combine(Application.persistentDataPath, "byJson.json"));
 
         //只记录10个数据
         if (Datas.Count > 10)
@@ -90,7 +90,7 @@ public class SaveManager : SingletonBase<SaveManager>
     }
     public void DeleteData()
     {
-        File.Delete(Application.persistentDataPath + "byJson.json");
+        File.Delete(Path.Combine(Application.persistentDataPath, "byJson.json"));
         Datas.Clear();
     }
 }

@@ -76,9 +76,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        // Tests point PERSISTENT_DATA_PATH at a temporary folder.
-        public static string persistentDataPath => Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH")
-            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "game");
+        // Tests point PERSISTENT_DATA_PATH at a temporary folder. As the engine does, the folder is made.
+        public static string persistentDataPath => Directory.CreateDirectory(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH")
+            ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "game")).FullName;
         public static void Quit() => Engine.quit = true;
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
     }

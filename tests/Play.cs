@@ -13,7 +13,7 @@ using Xunit;
 public abstract class Play : IDisposable
 {
     protected readonly string folder = Directory.CreateTempSubdirectory().FullName;
-    protected string SaveFile => Path.Combine(folder, "databyJson.json");
+    protected string SaveFile => Path.Combine(folder, "data", "byJson.json");
 
     protected Play()
     {

@@ -10,6 +10,6 @@ public class Btn_Catch : MonoBehaviour, IPointerDownHandler
     public void OnPointerDown(PointerEventData eventData)
     {
         //按下那一刹那
-        MonoSingleton<GameManager>.GetInstance().player.CatchItem();
+        GameManager.GetInstance().player.CatchItem();
     }
 }

@@ -10,7 +10,7 @@ public class BuyPanel : BasePanel
         // Once isBuyed is set, pressing again only shows the tip text and changes nothing else.
         GetControl<Button>("btn_DianZan").onClick.AddListener(()=> 
         {
-            if (MonoSingleton<MainManager>.GetInstance().isBuyed)
+            if (MainManager.GetInstance().isBuyed)
             {
                 GetControl<Text>("txt_提示").enabled = true;
             }
@@ -22,16 +22,16 @@ public class BuyPanel : BasePanel
         });
         GetControl<Button>("btn_Close").onClick.AddListener(() => 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("BuyPanel");
+            UIManager.GetInstance().HidePanel("BuyPanel");
         });
     }
     public void AddMoney()
     {
         // The check means speed is set to 200 only the first time.
-        if (!MonoSingleton<MainManager>.GetInstance().isBuyed)
+        if (!MainManager.GetInstance().isBuyed)
         {
-            MonoSingleton<MainManager>.GetInstance().speed = 200f;
-            MonoSingleton<MainManager>.GetInstance().isBuyed = true;
+            MainManager.GetInstance().speed = 200f;
+            MainManager.GetInstance().isBuyed = true;
         }
     }
     public override void HideMe()

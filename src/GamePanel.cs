@@ -7,7 +7,7 @@ public class GamePanel : BasePanel
     {
         GetControl<Button>("btn_Pause").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().ShowPanel<PausePanel>("PausePanel", E_UI_Layer.Top);
+            UIManager.GetInstance().ShowPanel<PausePanel>("PausePanel", E_UI_Layer.Top);
         });
     }
     /// <summary>
@@ -16,7 +16,7 @@ public class GamePanel : BasePanel
     /// </summary>
     public void UpdateUI()
     {
-        GetControl<Text>("txt_Fortune").text = "" + MonoSingleton<GameManager>.GetInstance().player.score;
+        GetControl<Text>("txt_Fortune").text = "" + GameManager.GetInstance().player.score;
     }
     private void Update()
     {

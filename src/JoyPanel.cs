@@ -7,7 +7,7 @@ public class JoyPanel : BasePanel
         Debug.Log("打开摇杆面板");
         // Hands this panel's joystick to the player. The player gets no joystick until this panel
         // has started.
-        MonoSingleton<GameManager>.GetInstance().player.joy = this.transform.Find("Variable Joystick").GetComponent<VariableJoystick>();
+        GameManager.GetInstance().player.joy = this.transform.Find("Variable Joystick").GetComponent<VariableJoystick>();
     }
     public override void ShowMe()
     {

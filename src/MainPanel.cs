@@ -14,22 +14,22 @@ public class MainPanel : BasePanel
     private void Start()
     {
         // Hides a joystick panel that may still be showing after returning from a game.
-        SingletonBase<UIManager>.GetInstance().HidePanel("JoyPanel");
+        UIManager.GetInstance().HidePanel("JoyPanel");
         GetControl<Button>("btn_Start").onClick.AddListener(() =>
         {
             // LoadScene finishes on a later frame, so hiding this panel afterwards still runs in
             // the current frame.
             SceneManager.LoadScene("GameScene");//加载游戏场景
-            SingletonBase<UIManager>.GetInstance().HidePanel("MainPanel");
+            UIManager.GetInstance().HidePanel("MainPanel");
         });
         GetControl<Button>("btn_Rank").onClick.AddListener(() =>
         {
             // Rank, settings and tutorial open on the Top layer. The buy panel opens on Mid.
-            SingletonBase<UIManager>.GetInstance().ShowPanel<RankPanel>("RankPanel",E_UI_Layer.Top);
+            UIManager.GetInstance().ShowPanel<RankPanel>("RankPanel",E_UI_Layer.Top);
         });
         GetControl<Button>("btn_Setting").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().ShowPanel<SettingPanel>("SettingPanel", E_UI_Layer.Top);
+            UIManager.GetInstance().ShowPanel<SettingPanel>("SettingPanel", E_UI_Layer.Top);
         });
         GetControl<Button>("btn_Quit").onClick.AddListener(() =>
         {
@@ -41,11 +41,11 @@ public class MainPanel : BasePanel
         });
         GetControl<Button>("btn_Teach").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().ShowPanel<TeachPanel>("TeachPanel",E_UI_Layer.Top);
+            UIManager.GetInstance().ShowPanel<TeachPanel>("TeachPanel",E_UI_Layer.Top);
         });
         GetControl<Button>("btn_Buy").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().ShowPanel<BuyPanel>("BuyPanel", E_UI_Layer.Mid);
+            UIManager.GetInstance().ShowPanel<BuyPanel>("BuyPanel", E_UI_Layer.Mid);
         });
     }
     private void Update()

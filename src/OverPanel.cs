@@ -9,26 +9,26 @@ public class OverPanel : BasePanel
     {
         GetControl<Button>("btn_Save").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().ShowPanel<SavePanel>("SavePanel",E_UI_Layer.System);
+            UIManager.GetInstance().ShowPanel<SavePanel>("SavePanel",E_UI_Layer.System);
         });
         GetControl<Button>("btn_Quit").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("GamePanel");
-            SingletonBase<UIManager>.GetInstance().HidePanel("OverPanel");
+            UIManager.GetInstance().HidePanel("GamePanel");
+            UIManager.GetInstance().HidePanel("OverPanel");
             SceneManager.LoadScene("MainScene");//加载主菜单
         });
         GetControl<Button>("btn_ReStart").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("OverPanel");
-            SingletonBase<UIManager>.GetInstance().HidePanel("JoyPanel");
+            UIManager.GetInstance().HidePanel("OverPanel");
+            UIManager.GetInstance().HidePanel("JoyPanel");
             // Reloads the current scene by build index. The joystick panel is hidden first so the
             // reloaded scene shows it fresh.
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);//重开关卡
         });
         // Filled only once, in Start, so the texts show the score and time from when the panel
         // first starts.
-        GetControl<Text>("txt_Score").text = "" + (int)MonoSingleton<GameManager>.GetInstance().CountScore();
-        GetControl<Text>("txt_Time").text = "" + (int)MonoSingleton<GameManager>.GetInstance().gameTime;
+        GetControl<Text>("txt_Score").text = "" + (int)GameManager.GetInstance().CountScore();
+        GetControl<Text>("txt_Time").text = "" + (int)GameManager.GetInstance().gameTime;
     }
     private void Update()
     {

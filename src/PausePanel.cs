@@ -8,19 +8,19 @@ public class PausePanel : BasePanel
     {
         GetControl<Button>("btn_Quit").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("GamePanel");
-            SingletonBase<UIManager>.GetInstance().HidePanel("PausePanel");
+            UIManager.GetInstance().HidePanel("GamePanel");
+            UIManager.GetInstance().HidePanel("PausePanel");
             SceneManager.LoadScene("MainScene");//加载主菜单
         });
         GetControl<Button>("btn_ReStart").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("PausePanel");
-            SingletonBase<UIManager>.GetInstance().HidePanel("JoyPanel");
+            UIManager.GetInstance().HidePanel("PausePanel");
+            UIManager.GetInstance().HidePanel("JoyPanel");
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);//重开关卡
         });
         GetControl<Button>("btn_Close").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("PausePanel");
+            UIManager.GetInstance().HidePanel("PausePanel");
         });
     }
     public override void ShowMe()

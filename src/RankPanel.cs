@@ -11,11 +11,11 @@ public class RankPanel : BasePanel
         control_Rank = this.transform.Find("Rank").Find("control_Rank");
         GetControl<Button>("btn_Back").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("RankPanel");
+            UIManager.GetInstance().HidePanel("RankPanel");
         });
         GetControl<Button>("btn_Clear").onClick.AddListener(()=> 
         {
-            SingletonBase<SaveManager>.GetInstance().DeleteData();
+            SaveManager.GetInstance().DeleteData();
             // Destroy waits until the end of the frame, so counting up to childCount still reaches
             // every row.
             for (int i = 0; i < control_Rank.childCount; i++)
@@ -28,14 +28,14 @@ public class RankPanel : BasePanel
     }
     public void UpdateRankDatas()
     {
-        for (int i = 0; i < SingletonBase<SaveManager>.GetInstance().Datas.Count; i++)
+        for (int i = 0; i < SaveManager.GetInstance().Datas.Count; i++)
         {
             // Adds one row per entry in list order, which is highest score first once the list is
             // sorted.
             GameObject grid = Instantiate(rankGrid, control_Rank);
-            grid.transform.Find("Name").GetComponent<Text>().text = SingletonBase<SaveManager>.GetInstance().Datas[i].name;
-            grid.transform.Find("Score").GetComponent<Text>().text = SingletonBase<SaveManager>.GetInstance().Datas[i].score+"";
-            grid.transform.Find("Time").GetComponent<Text>().text = SingletonBase<SaveManager>.GetInstance().Datas[i].gameTime + "";
+            grid.transform.Find("Name").GetComponent<Text>().text = SaveManager.GetInstance().Datas[i].name;
+            grid.transform.Find("Score").GetComponent<Text>().text = SaveManager.GetInstance().Datas[i].score+"";
+            grid.transform.Find("Time").GetComponent<Text>().text = SaveManager.GetInstance().Datas[i].gameTime + "";
         }
     }
     private void Update()

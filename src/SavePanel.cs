@@ -10,12 +10,12 @@ public class SavePanel : BasePanel
         GetControl<Button>("btn_Save").onClick.AddListener(()=> 
         {
             // Passes the input field's text exactly as typed, then closes the panel.
-            MonoSingleton<GameManager>.GetInstance().SaveRank(GetControl<InputField>("InputField").text);
-            SingletonBase<UIManager>.GetInstance().HidePanel("SavePanel");
+            GameManager.GetInstance().SaveRank(GetControl<InputField>("InputField").text);
+            UIManager.GetInstance().HidePanel("SavePanel");
         });
         GetControl<Button>("btn_Close").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("SavePanel");
+            UIManager.GetInstance().HidePanel("SavePanel");
         });
     }
     private void Update()

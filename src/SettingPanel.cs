@@ -9,15 +9,15 @@ public class SettingPanel : BasePanel
     {
         GetControl<Button>("btn_Close").onClick.AddListener(() =>
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("SettingPanel");
+            UIManager.GetInstance().HidePanel("SettingPanel");
         });
         GetControl<Slider>("Slider_MusicValue").onValueChanged.AddListener((float value) =>
         {
-            SingletonBase<AudioMgr>.GetInstance().ChangeBKValue(value);
+            AudioMgr.GetInstance().ChangeBKValue(value);
         });
         GetControl<Slider>("Slider_ClipValue").onValueChanged.AddListener((float value) =>
         {
-            SingletonBase<AudioMgr>.GetInstance().ChangeSoundValue(value);
+            AudioMgr.GetInstance().ChangeSoundValue(value);
         });
         GetControl<Dropdown>("Dropdown_Resolution").AddOptions(new List<string>(Enum.GetNames(typeof(ResolutionType))));
         GetControl<Dropdown>("Dropdown_Resolution").onValueChanged.AddListener((int value) =>
@@ -53,7 +53,7 @@ public class SettingPanel : BasePanel
         base.ShowMe();
         // The sliders are reset from AudioMgr each time the panel is shown, so they match the
         // current volumes. Setting value fires onValueChanged, which writes the same value back.
-        GetControl<Slider>("Slider_MusicValue").value = SingletonBase<AudioMgr>.GetInstance().bkValue;
-        GetControl<Slider>("Slider_ClipValue").value = SingletonBase<AudioMgr>.GetInstance().soundValue;
+        GetControl<Slider>("Slider_MusicValue").value = AudioMgr.GetInstance().bkValue;
+        GetControl<Slider>("Slider_ClipValue").value = AudioMgr.GetInstance().soundValue;
     }
 }

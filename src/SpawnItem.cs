@@ -66,7 +66,7 @@ public class SpawnItem : MonoBehaviour
                 str = "Milk";
                 break;
         }
-        GameObject obj = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool(str, pos);
+        GameObject obj = ObjectPool.GetInstance().GetObjectFormPool(str, pos);
         // Gives the pooled item a reference back to the spawner that placed it.
         obj.GetComponent<Item>().father = transform;
         itemCurrentNum++;
@@ -96,7 +96,7 @@ public class SpawnItem : MonoBehaviour
     {
         // Puts the sprite behind when the spawner is at or above the player's height, and in front
         // otherwise, so items appear layered around the player.
-        if (transform.position.y >= MonoSingleton<GameManager>.GetInstance().player.transform.position.y)
+        if (transform.position.y >= GameManager.GetInstance().player.transform.position.y)
         {
             up_Sprite.sortingLayerName = "Back";
         }

@@ -8,7 +8,7 @@ public class TeachPanel : BasePanel
         // Closing only hides the panel, so it can be shown again later.
         GetControl<Button>("btn_Close").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("TeachPanel");
+            UIManager.GetInstance().HidePanel("TeachPanel");
         });
     }
     private void Update()

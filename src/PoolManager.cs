@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Pool;
-using UnityEngine.Rendering.VirtualTexturing;
 
 public class PoolManager : MonoSingleton<PoolManager>
 {

@@ -252,18 +252,3 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => Engine.activeScene;
     }
 }
-
-// Imported by the scripts, with nothing used from them; a namespace exists only with a type in it.
-namespace UnityEngine.Pool
-{
-    internal class Empty
-    {
-    }
-}
-
-namespace UnityEngine.Rendering.VirtualTexturing
-{
-    internal class Empty
-    {
-    }
-}

@@ -25,7 +25,7 @@ public class GameManager : MonoSingleton<GameManager>
             GameManager.GetInstance().player.speed = MainManager.GetInstance().speed;
         }
         
-        batMan = FindObjectOfType<BatMan>().GetComponent<BatMan>();
+        batMan = FindObjectOfType<BatMan>();
         AudioMgr.GetInstance().PlayBKMusic("月の轮回-Lunzi - 8bit零元购Ngana Rindu（月の轮回-Lunzi remix）");
     }
 
